@@ -204,7 +204,7 @@ namespace ixvevo.WeatherLib
             // With no resolver, DTDs and external entities in the feed are not fetched while
             // loading.
             document.XmlResolver = null;
-            Uri uri = new Uri("http://datafeed.weatherbug.com/GetXml.aspx?RequestType=103&PartnerID=YOUR_PARTNER_ID&SearchString=" + searchString);
+            Uri uri = new Uri(ConfigurationManager.AppSettings["FeedUrl"] + "?RequestType=103&PartnerID=YOUR_PARTNER_ID&SearchString=" + searchString);
             try
             {
                 HttpWebRequest request = (HttpWebRequest)((HttpWebRequest)WebRequest.Create(uri.AbsoluteUri));
