@@ -3,6 +3,8 @@ using System.Windows.Threading;
 
 namespace ixvevo.Weather
 {
+    public delegate void UpdateDataDelegate(object sender, EventArgs e);
+
     public class InfoUpdater
     {
         #region Public Interface
