@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
+using ixvevo.Weather.Lib;
 using ixvevo.WeatherLib;
 
 namespace ixvevo.Weather
@@ -55,6 +56,50 @@ namespace ixvevo.Weather
             // Marking it handled stops the close event from bubbling past this layout.
             args.Handled = true;    // Handled the CloseSettingsEvent Event here.
             CreateSmartletBtn.IsEnabled = true; // re-enable smartlet button as setting is done
+        }
+
+        /// <summary>
+        /// Pressing the button shows the smartlet tile at the pointer. The button captures the
+        /// mouse while held, so the tile follows the pointer until release, where the smartlet
+        /// is written for the desktop host.
+        /// </summary>
+        private void CreateSmartletBtn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            WeatherData weatherData = Application.Current.Properties["WeatherData"] as WeatherData;
+            if (weatherData != null && weatherData.Weather != null)
+            {
+                MoveSmartletPopup(e);
+                SmartletPopup.IsOpen = true;
+            }
+        }
+
+        private void CreateSmartletBtn_PreviewMouseMove(object sender, MouseEventArgs e)
+        {
+            if (SmartletPopup.IsOpen)
+            {
+                MoveSmartletPopup(e);
+            }
+        }
+
+        private void CreateSmartletBtn_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            if (SmartletPopup.IsOpen)
+            {
+                SmartletPopup.IsOpen = false;
+                SmartletCreator.GenerateSmartlet(Application.Current.Properties["WeatherData"] as WeatherData, PointerOnScreen(e));
+            }
+        }
+
+        private void MoveSmartletPopup(MouseEventArgs e)
+        {
+            Point pointer = PointerOnScreen(e);
+            SmartletPopup.HorizontalOffset = pointer.X;
+            SmartletPopup.VerticalOffset = pointer.Y;
+        }
+
+        private Point PointerOnScreen(MouseEventArgs e)
+        {
+            return CreateSmartletBtn.PointToScreen(e.GetPosition(CreateSmartletBtn));
         }
 
         private void RequestURL(object sender, System.Windows.RoutedEventArgs e)

@@ -1,5 +1,7 @@
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Windows;
+using System.Xml;
 using ixvevo.WeatherLib;
 
 namespace ixvevo.Weather
@@ -49,6 +51,19 @@ namespace ixvevo.Weather
             bool hasData = _weatherData.Weather != null && !WeatherStations.IsNetworkLost;
             this.Resources["visDataVisibility"] = hasData ? Visibility.Visible : Visibility.Collapsed;
             this.Resources["visNoDataVisibility"] = hasData ? Visibility.Collapsed : Visibility.Visible;
+        }
+
+        /// <summary>
+        /// Opens the provider's page for the location, from the weather document's link.
+        /// </summary>
+        void forecastLayout_RequestWebSite(object sender, RoutedEventArgs e)
+        {
+            XmlDocument weather = _weatherData.Weather;
+            XmlNode link = weather == null ? null : weather.SelectSingleNode(HpWeatherXmlInfo.websiteURL);
+            if (link != null)
+            {
+                Process.Start(link.Value);
+            }
         }
 
         void InfoView_SizeChanged(object sender, SizeChangedEventArgs e)
