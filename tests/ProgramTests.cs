@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using ixvevo.Weather;
 using ixvevo.WeatherLib;
 using SmartCenter;
@@ -30,6 +31,29 @@ namespace Weather.Tests
             {
                 updater.UpdateData -= update;
             }
+        }
+
+        private sealed class SavedWeather : IWeatherDataProvider
+        {
+            public XmlDocument Data;
+
+            public bool TryGetWeatherData(out XmlDocument data)
+            {
+                data = Data;
+                return data != null;
+            }
+        }
+
+        [Fact]
+        public void WeatherModelLoadsItsProvidersWeather()
+        {
+            XmlDocument weather = new XmlDocument();
+            weather.LoadXml("<weatherRoot/>");
+            WeatherModel model = new WeatherModel(new SavedWeather { Data = weather });
+
+            Assert.True(FeedFixture.WaitForChange(model, "State"));
+            Assert.Equal(ModelState.Active, model.State);
+            Assert.Same(weather, model.WeatherData);
         }
 
         [Fact]

@@ -31,6 +31,7 @@ namespace ixvevo.Weather
 
             this.Loaded += new RoutedEventHandler(OnLoaded);
             this.Unloaded += new RoutedEventHandler(SettingsChangeZipCode2_Unloaded);
+            this.Unloaded += new RoutedEventHandler(OnUnloaded);
 
             weatherStations = Application.Current.Properties["AwsStations"] as WeatherStations;
             if (weatherStations == null)
@@ -100,13 +101,14 @@ namespace ixvevo.Weather
 
         private void OnUnloaded(object sender, RoutedEventArgs e)
         {
-            weatherStations.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(weatherStations_PropertyChanged);
+            weatherStations.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(weatherStations_PropertyChanged);
             doneButton.Click -= new RoutedEventHandler(doneButton_Click);
             cancelButton.Click -= new RoutedEventHandler(cancelButton_Click);
             searchButton.Click -= new RoutedEventHandler(searchButton_Click);
             entryTextBox.LostFocus -= new RoutedEventHandler(entryTextBox_LostFocus);
             entryTextBox.TextChanged -= new TextChangedEventHandler(entryTextBox_TextChanged);
             entryTextBox.KeyUp -= new System.Windows.Input.KeyEventHandler(entryTextBox_KeyUp);
+            CityComboBox.SelectionChanged -= new SelectionChangedEventHandler(CityComboBox_SelectionChanged);
         }
 
         /// <summary>

@@ -12,8 +12,9 @@ namespace ixvevo.Weather
         /// State becomes Fectching before queueing. If the pool rejects the work item, State
         /// becomes Invalid and no fetch runs.
         /// </summary>
-        public WeatherModel()
+        public WeatherModel(IWeatherDataProvider dataProvider)
         {
+            _dataProvider = dataProvider;
             // Stays null until a fetch succeeds.
             _weatherData = null;
 

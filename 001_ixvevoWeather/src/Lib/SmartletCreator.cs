@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using System.Text;
+using System.Security;
 using System.Windows;
 using Hp.TouchSmart.SmartletShared;
 using Hp.TouchSmart.UI.Model.Messages;
@@ -28,9 +30,11 @@ namespace ixvevo.Weather.Lib
         {
             String baseDir = SmartletPath();
             String weatherDir = WeatherAppPath();
-            // Only the file name is kept, to get a unique name. GetTempFileName also leaves an
-            // empty file behind in the temp folder.
-            string dataFile = Path.GetFileNameWithoutExtension(Path.GetTempFileName());
+            // Only the file name is kept, to get a unique name. The empty file that GetTempFileName
+            // makes in the temp folder is deleted.
+            string tempFile = Path.GetTempFileName();
+            File.Delete(tempFile);
+            string dataFile = Path.GetFileNameWithoutExtension(tempFile);
 
             string dataFileRelPath = SMARTLET_SUBDIR + dataFile + ".xml";
             string externalXaml = Path.Combine(weatherDir, XAML_FILE);
@@ -168,7 +172,7 @@ namespace ixvevo.Weather.Lib
             weatherText.AppendLine("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
             weatherText.AppendLine("<weatherRoot>");
 
-            weatherText.AppendLine("<ParametersString>" + ParametersString + "</ParametersString>");
+            weatherText.AppendLine("<ParametersString>" + SecurityElement.Escape(ParametersString) + "</ParametersString>");
 
             // Get and format todays weather info
             conditionDataNode = _dataSource.Weather.SelectSingleNode("weatherRoot/condition");
@@ -192,11 +196,11 @@ namespace ixvevo.Weather.Lib
             weatherText.AppendLine("<Day>" + weatherDate.DayOfWeek.ToString().Remove(3).ToUpper() + "</Day>");
 
             string temp1;
-            // Convert.ToInt32 rounds half to even, so 21.5 gives 22 and 22.5 also gives 22. Only
-            // FormatException falls back to the raw text.
+            // The feed writes a dot decimal in any culture. Convert.ToInt32 rounds half to even, so
+            // 21.5 gives 22 and 22.5 also gives 22. Only FormatException falls back to the raw text.
             try
             {
-                temp1 = Convert.ToInt32(Convert.ToDouble(conditionDataNode.Attributes.GetNamedItem("temp").Value)).ToString();
+                temp1 = Convert.ToInt32(Convert.ToDouble(conditionDataNode.Attributes.GetNamedItem("temp").Value, CultureInfo.InvariantCulture)).ToString();
 
             }
             catch (FormatException)
@@ -207,8 +211,8 @@ namespace ixvevo.Weather.Lib
 
             // &#176; is the degree sign.
             weatherText.AppendLine("<TempDay1>" + temp1.ToString() + "&#176;" +  unitsDataNode.Attributes.GetNamedItem("temperature").Value.ToUpper() + "</TempDay1>");
-            weatherText.AppendLine("<PlaceName>" + locationDataNode.Attributes.GetNamedItem("city").Value.ToUpper() + "</PlaceName>");
-            weatherText.AppendLine("<StatusDay1>" + conditionDataNode.Attributes.GetNamedItem("text").Value.ToUpper()+ "</StatusDay1>");
+            weatherText.AppendLine("<PlaceName>" + SecurityElement.Escape(locationDataNode.Attributes.GetNamedItem("city").Value.ToUpper()) + "</PlaceName>");
+            weatherText.AppendLine("<StatusDay1>" + SecurityElement.Escape(conditionDataNode.Attributes.GetNamedItem("text").Value.ToUpper())+ "</StatusDay1>");
 
             forecastDataNodes = _dataSource.Weather.SelectNodes("weatherRoot/forecast");
 

@@ -46,6 +46,7 @@ namespace SmartCenter
             // Does nothing when the switch was off or the file is already closed.
             if (_isListening)
             {
+                Trace.Listeners.Remove(_tr);
                 _tr.Close();
                 _isListening = false;
             }
