@@ -5,6 +5,13 @@ using Xunit;
 
 namespace Weather.Tests
 {
+    /// <summary>
+    /// Station settings under this class's own name, where no test saves a location.
+    /// </summary>
+    public class UnsavedStations : WeatherStations
+    {
+    }
+
     [Collection("Feed")]
     public class WeatherStationsTests
     {
@@ -52,6 +59,18 @@ namespace Weather.Tests
                 WeatherStations.BuildParameter(false, "1", "", "70002", "Toronto", "ON", "Canada"));
             Assert.Equal("70001;1;Citycode;London,United Kingdom",
                 WeatherStations.BuildParameter(true, "1", "", "70001", "London", "", "United Kingdom"));
+        }
+
+        [Fact]
+        public void SavedParametersGiveTheSearchCity()
+        {
+            // A settings group with nothing saved in it yet, as on the first run.
+            Assert.Equal("", new UnsavedStations().SearchCity);
+
+            WeatherStations saved = new WeatherStations("");
+            saved.ParametersString = WeatherStations.BuildParameter(false, "1", "", "70001", "London", "", "United Kingdom");
+            saved.Save();
+            Assert.Equal("London,United Kingdom", new WeatherStations().SearchCity);
         }
 
         [Fact]

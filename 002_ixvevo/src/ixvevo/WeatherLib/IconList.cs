@@ -31,7 +31,10 @@ namespace ixvevo.WeatherLib
                 BitmapImage bi = new BitmapImage();
                 bi.BeginInit();
                 bi.StreamSource = fs;
+                // Decoded at EndInit, so the file can be closed right after.
+                bi.CacheOption = BitmapCacheOption.OnLoad;
                 bi.EndInit();
+                fs.Close();
                 // Freezing lets the cached bitmap be shared and used from other threads. A missing
                 // file returns null and is not cached.
                 bi.Freeze();

@@ -51,6 +51,7 @@ namespace ixvevo.WeatherLib
         }
 
         [UserScopedSetting()]
+        [DefaultSettingValue("")]
         public String ParametersString
         {
             set
@@ -79,14 +80,15 @@ namespace ixvevo.WeatherLib
         {
             // Fields are split on ';'. With fewer than three fields the first is the search city.
             // Otherwise the city is set only when the third field is "Citycode" and there are at
-            // least five fields; in every other case SearchCity stays unset.
+            // least four fields, as BuildParameter writes a city code; in every other case
+            // SearchCity stays unset.
             String[] sep = ParametersString.Split(new char[] {';'});
             IsNetworkLost = false;
             if (sep.Length < 3)
             {
                 SearchCity = sep[0];
             }
-            else if (sep[2].Equals("Citycode") && sep.Length > 4) 
+            else if (sep[2].Equals("Citycode") && sep.Length > 3) 
             {
                 SearchCity = sep[3];
             }
@@ -209,10 +211,11 @@ namespace ixvevo.WeatherLib
             {
                 HttpWebRequest request = (HttpWebRequest)((HttpWebRequest)WebRequest.Create(uri.AbsoluteUri));
                 request.Method = "GET";
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                Stream stream = response.GetResponseStream();
-                document.Load(stream);
-                response.Close();
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                {
+                    Stream stream = response.GetResponseStream();
+                    document.Load(stream);
+                }
                 XmlElement locations = document.DocumentElement;
                 XmlNodeList locationList = locations.SelectNodes("/locations/location");
                 IsNetworkLost = false;
